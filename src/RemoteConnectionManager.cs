@@ -21,8 +21,9 @@ namespace Melviren.IPC.Remoting.RemotingConnectionManager
         private Dictionary<Guid, ServerToClientConnectionInstance> clientConnectionInstances;
         private IServerToClientConnectionEventHandler serverToClientConnectionEventHandler;
 
-        public RemoteConnectionManager()
+        public RemoteConnectionManager(IServerToClientConnectionEventHandler serverToClientConnectionEventHandler)
         {
+            this.serverToClientConnectionEventHandler = serverToClientConnectionEventHandler;
             this.clientConnectionInstances = new Dictionary<Guid, ServerToClientConnectionInstance>();
         }
 
@@ -39,8 +40,7 @@ namespace Melviren.IPC.Remoting.RemotingConnectionManager
         }
 
         /// <summary>
-        /// The handler field is never assigned in this class, so it must be non-null before this
-        /// runs. An unknown guid gives a null instance and throws here.
+        /// An unknown guid gives a null instance and throws here.
         /// </summary>
         public Common.ConnectionResult OpenClientAndConnect(Guid guid)
         {
@@ -56,6 +56,7 @@ namespace Melviren.IPC.Remoting.RemotingConnectionManager
             instance.ServerToClientConnection.OnStartClient += 
             new StartClientEventHandler(serverToClientConnectionEventHandler.StartClient);
 
+            instance.ServerToClientConnection.OpenClientAndConnect();
             return Common.ConnectionResult.Success;
         }
 
